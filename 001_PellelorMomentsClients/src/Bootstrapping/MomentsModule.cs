@@ -3,6 +3,7 @@ using Pellelor.Moments.Clients.Services;
 using Pellelor.Moments.Clients.ViewModels;
 using Pellelor.Moments.Clients.Views;
 using Pellelor.XamarinTools.Core.Services;
+using Xamarin.Forms;
 
 namespace Pellelor.Moments.Clients.Bootstrapping
 {
@@ -10,12 +11,21 @@ namespace Pellelor.Moments.Clients.Bootstrapping
 	{
 		protected override void Load(ContainerBuilder builder)
 		{
-			// One shared REST client for every call, bound to the gallery server base address.
+			// One shared REST client for every call, bound to the gallery server base address;
+			// the MOMENTS_SERVER environment variable points it at another server.
 			builder.RegisterType<Rest>()
 				.As<IRest>()
 				.WithParameter("baseAddress",
-				"https://gallery-server.example"
+				System.Environment.GetEnvironmentVariable("MOMENTS_SERVER") ?? "https://gallery-server.example"
 				).SingleInstance();
+
+			// The crash reporter comes from the platform, as ILocalize does.
+			builder.Register(context => DependencyService.Get<ICrittercism>())
+				.As<ICrittercism>()
+				.SingleInstance();
+			builder.RegisterType<PhotoService>()
+				.As<IPhotoService>()
+				.SingleInstance();
 
 			builder.RegisterType<ServerProxy>()
 				.As<IServerProxy>()

@@ -66,15 +66,16 @@ namespace Pellelor.Moments.Clients.ViewModels
 
             set
             {
-                if (_gallery != value)
+                // Stored upper-cased and cut to 20 characters; null becomes empty, which the
+                // getter then shows as the placeholder.
+                var gallery = value != null ? value.ToUpper() : string.Empty;
+                if (gallery.Length > 20)
                 {
-                    // Stored upper-cased and cut to 20 characters; null becomes empty, which the
-                    // getter then shows as the placeholder.
-                    _gallery = value != null ? value.ToUpper() : string.Empty;
-                    if (_gallery.Length > 20)
-                    {
-                        _gallery = _gallery.Substring(0,20);
-                    }
+                    gallery = gallery.Substring(0,20);
+                }
+                if (_gallery != gallery)
+                {
+                    _gallery = gallery;
                     OnPropertyChanged("Gallery");
                 }
             }

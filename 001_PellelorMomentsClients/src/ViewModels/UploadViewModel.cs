@@ -289,13 +289,14 @@ namespace Pellelor.Moments.Clients.ViewModels
 
             set
             {
-                if (_gallery != value)
+                var gallery = value != null ? value.ToUpper() : string.Empty;
+                if (gallery.Length > 20)
                 {
-                    _gallery = value != null ? value.ToUpper() : string.Empty;
-                    if (_gallery.Length > 20)
-                    {
-                        _gallery = _gallery.Substring(0,20);
-                    }
+                    gallery = gallery.Substring(0,20);
+                }
+                if (_gallery != gallery)
+                {
+                    _gallery = gallery;
                     OnPropertyChanged("Gallery");
                 }
             }

@@ -1,0 +1,10 @@
+namespace Pellelor.Moments.Clients.Views
+{
+    public partial class ChangeGalleryView
+    {
+        public ChangeGalleryView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Pellelor.Moments.Clients.Views
+{
+    public partial class UploadView
+    {
+        public UploadView()
+        {
+            InitializeComponent();
+        }
+    }
+}
