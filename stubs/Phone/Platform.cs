@@ -95,13 +95,8 @@ namespace Phone
         public void BeginInvokeOnMainThread(Action action) => _loop.Post(_ => action(), null);
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
 
-        public void StartTimer(TimeSpan interval, Func<bool> callback) =>
-            Task.Delay(interval).ContinueWith(_ => BeginInvokeOnMainThread(() =>
-            {
-                if (callback()) StartTimer(interval, callback);
-            }));
-
-        // Nothing in the app draws, measures, animates, opens files or addresses by these.
+        // Nothing in the app draws, measures, animates, times, opens files or addresses by these.
+        public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
         public Ticker CreateTicker() => throw new NotSupportedException();
         public string GetHash(string input) => throw new NotSupportedException();
         public string GetMD5Hash(string input) => throw new NotSupportedException();
