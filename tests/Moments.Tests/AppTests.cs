@@ -32,9 +32,12 @@ namespace Moments.Tests
             using (var server = new Server("1.1", "abcdefghijklmnopqrstuvwxyz"))
             {
                 var phone = Folder();
-                var output = RunPhone(phone, server.Address, "tap Next", "type Abcdefghijklmnopqrstuvwxyz", "tap OK", "back");
+                var output = RunPhone(phone, server.Address, "tap Next", "type Abcdefghijklmnopqrstuvwxyz", "tap OK", "back", "tap Change gallery");
 
-                Assert.Contains("=== Moments ===\nGallery:\nABCDEFGHIJKLMNOPQRST\n", Last(output));
+                var main = output.Substring(output.IndexOf("=== Moments ===", System.StringComparison.Ordinal));
+                Assert.StartsWith("=== Moments ===\nGallery:\nABCDEFGHIJKLMNOPQRST\n", main);
+                Assert.DoesNotContain("Welcome", main);
+                Assert.StartsWith("=== Change gallery ===", Last(output));
                 Assert.Equal("Abcdefghijklmnopqrstuvwxyz", Properties(phone)["Gallery"]);
                 Assert.StartsWith("=== Moments ===", RunPhone(phone, server.Address));
             }
