@@ -88,7 +88,7 @@ namespace Moments.Tests
                 Assert.Contains("=== Upload photo ===\nGallery:\nABC\nImage: shown\nEditor (Describe your photo): Cake\n", output);
                 Assert.StartsWith("=== Moments ===", Last(output));
                 Assert.Contains("Toast: Your photo was uploaded.", Last(output));
-                var photo = Directory.GetFiles(server.Path("abc"), "*.jpg").Single();
+                var photo = Directory.GetFiles(server.Gallery("abc"), "*.jpg").Single();
                 Assert.Equal("Cake", File.ReadAllText(Path.ChangeExtension(photo, ".txt")));
                 using (var image = SKBitmap.Decode(photo))
                     Assert.Equal((800, 500), (image.Width, image.Height));
@@ -137,7 +137,7 @@ namespace Moments.Tests
             using (var server = new Server(apiVersion ?? "1.1", "other"))
             {
                 var phone = Saved(new Dictionary<string, object> { ["Gallery"] = "abc", ["Photo"] = Jpeg(100, 100) });
-                if (apiVersion == "2.0") Directory.CreateDirectory(server.Path("abc"));
+                if (apiVersion == "2.0") Directory.CreateDirectory(server.Gallery("abc"));
 
                 var output = RunPhone(phone, apiVersion == null ? Server.Down : server.Address, "type Cake", "tap Upload");
 

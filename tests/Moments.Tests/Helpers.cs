@@ -21,7 +21,7 @@ namespace Moments.Tests
 
         public Server(string apiVersion, params string[] galleries)
         {
-            foreach (var gallery in galleries) Directory.CreateDirectory(System.IO.Path.Combine(Data, gallery));
+            foreach (var gallery in galleries) Directory.CreateDirectory(Gallery(gallery));
             _app = GalleryServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--Data", Data,
                 "--ApiVersion", apiVersion, "--Logging:LogLevel:Default", "Warning" });
             _app.StartAsync().GetAwaiter().GetResult();
@@ -32,7 +32,7 @@ namespace Moments.Tests
         public string Data { get; } = Helpers.Folder();
         public string Address { get; }
 
-        public string Path(string gallery) => System.IO.Path.Combine(Data, gallery);
+        public string Gallery(string code) => Path.Combine(Data, code);
 
         public void Dispose() => _app.StopAsync().GetAwaiter().GetResult();
     }
@@ -63,12 +63,13 @@ namespace Moments.Tests
         public static string Saved(IDictionary<string, object> properties)
         {
             var phone = Folder();
-            new PropertiesFile(System.IO.Path.Combine(phone, "properties.xml")).SerializePropertiesAsync(properties).Wait();
+            PropertiesFile(phone).SerializePropertiesAsync(properties).Wait();
             return phone;
         }
 
-        public static IDictionary<string, object> Properties(string phone) =>
-            new PropertiesFile(System.IO.Path.Combine(phone, "properties.xml")).DeserializePropertiesAsync().Result;
+        public static IDictionary<string, object> Properties(string phone) => PropertiesFile(phone).DeserializePropertiesAsync().Result;
+
+        static PropertiesFile PropertiesFile(string phone) => new PropertiesFile(Path.Combine(phone, "properties.xml"));
 
         /// <summary>
         /// A JPEG in three upright bands: red, green, blue.
@@ -87,7 +88,7 @@ namespace Moments.Tests
 
         public static string JpegFile(int width, int height)
         {
-            var path = System.IO.Path.Combine(Folder(), "photo.jpg");
+            var path = Path.Combine(Folder(), "photo.jpg");
             File.WriteAllBytes(path, Jpeg(width, height));
             return path;
         }
