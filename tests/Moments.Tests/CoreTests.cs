@@ -48,11 +48,14 @@ namespace Moments.Tests
             var last = new Dictionary<string, string>();
             var (app, address) = await Listener(last);
 
-            Assert.Equal("ok", await new Rest(address, "token", null).GetAsync<string>("/galleries"));
+            // Each client keeps its own authorization, whichever was made last.
+            var bearer = new Rest(address, "token", null);
+            var basic = new Rest(address, "user", "pw", null);
+            Assert.Equal("ok", await bearer.GetAsync<string>("/galleries"));
             Assert.Equal(("GET", "Bearer token"), (last["method"], last["authorization"]));
 
             var request = new PostRequest { Photo = new byte[] { 1, 2, 255 }, Description = "Cake", ClientVersion = new Version(1, 1) };
-            var echoed = await new Rest(address, "user", "pw", null).PostAsync<PostRequest>("/galleries", request);
+            var echoed = await basic.PostAsync<PostRequest>("/galleries", request);
             Assert.Equal(("POST", "Basic dXNlcjpwdw=="), (last["method"], last["authorization"]));
             Assert.Equal(JsonConvert.SerializeObject(request), last["body"]);
             Assert.Equal(request.Photo, echoed.Photo);

@@ -17,11 +17,11 @@ namespace Pellelor.XamarinTools.Core.Services
     {
         private readonly string _baseAddress;
         /// <summary>
-        /// The client and the reporter are static, so every construction replaces them for all Rest
-        /// instances.
+        /// Each Rest keeps its own client and reporter, so a later construction leaves an earlier
+        /// instance's authorization and buffer size as they were.
         /// </summary>
-        private static HttpClient _client;
-        private static ICrittercism _crittercism;
+        private readonly HttpClient _client;
+        private readonly ICrittercism _crittercism;
 
         /// <summary>
         /// The crittercism argument may be null, and then no breadcrumbs are left. The buffer size
