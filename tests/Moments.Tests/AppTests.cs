@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -105,6 +106,34 @@ namespace Moments.Tests
 
             Assert.StartsWith("=== Moments ===", Last(output));
             Assert.False(Properties(phone).ContainsKey("Photo"));
+        }
+
+        /// <summary>
+        /// Phone input on which the photo library fails at the line "denied", as it does when the
+        /// storage permission is refused.
+        /// </summary>
+        class DeniedInput : StringReader
+        {
+            public DeniedInput(params string[] lines) : base(string.Join("\n", lines)) { }
+
+            public override string ReadLine()
+            {
+                var line = base.ReadLine();
+                if (line == "denied") throw new UnauthorizedAccessException("Storage permission denied");
+                return line;
+            }
+        }
+
+        [Fact]
+        public void ChoosePhoto_PickerFails_StaysOnMainAndChoosesAgain()
+        {
+            var output = new StringWriter();
+            var input = new DeniedInput("tap ChoosePhoto", "denied", "tap ChoosePhoto", JpegFile(100, 100));
+
+            new Phone.PhoneHost(Saved(new Dictionary<string, object> { ["Gallery"] = "abc" }), input, output).Run();
+
+            Assert.Contains("Photo library: path of the photo to choose (empty line cancels)\n=== Moments ===", output.ToString());
+            Assert.StartsWith("=== Upload photo ===", Last(output.ToString()));
         }
 
         [Fact]

@@ -135,38 +135,47 @@ namespace Pellelor.Moments.Clients.ViewModels
                 return;
             }
 
-            // Returns null when the user cancels the picker, handled by the else branch.
-            var mediaFile = await CrossMedia.Current.PickPhotoAsync();
-
-            _crittercism.LeaveBreadcrumb("[MainViewModel] Choose photo have finished.");
-
-            if (mediaFile != null)
+            try
             {
-                byte[] image;
-                using (var memoryStream = new MemoryStream())
+                // Returns null when the user cancels the picker, handled by the else branch.
+                var mediaFile = await CrossMedia.Current.PickPhotoAsync();
+
+                _crittercism.LeaveBreadcrumb("[MainViewModel] Choose photo have finished.");
+
+                if (mediaFile != null)
                 {
-                    // Bytes are copied out before the media file is disposed, since its stream is
-                    // not used afterwards.
-                    mediaFile.GetStream().CopyTo(memoryStream);
-                    mediaFile.Dispose();
-                    image = memoryStream.ToArray();
+                    byte[] image;
+                    using (var memoryStream = new MemoryStream())
+                    using (var stream = mediaFile.GetStream())
+                    {
+                        // Bytes are copied out before the media file is disposed, since its stream is
+                        // not used afterwards.
+                        stream.CopyTo(memoryStream);
+                        mediaFile.Dispose();
+                        image = memoryStream.ToArray();
+                    }
+
+                    _crittercism.LeaveBreadcrumb("[MainViewModel] Navigating to upload using choosen photo.");
+
+                    // Image is set in the initializer, before the upload page appears, so its setter
+                    // resizes and caches the photo first.
+                    await _navigator.PushAsync<UploadViewModel>(viewmodel =>
+                    {
+                        viewmodel.Image = image;
+                    });
                 }
-
-                _crittercism.LeaveBreadcrumb("[MainViewModel] Navigating to upload using choosen photo.");
-
-                // Image is set in the initializer, before the upload page appears, so its setter
-                // resizes and caches the photo first.
-                await _navigator.PushAsync<UploadViewModel>(viewmodel =>
+                else
                 {
-                    viewmodel.Image = image;
-                });
+                    _crittercism.LeaveBreadcrumb("[MainViewModel] Empty file returned from PickPhotoAsync.");
+                }
             }
-            else
+            catch (Exception e)
             {
-                _crittercism.LeaveBreadcrumb("[MainViewModel] Empty file returned from PickPhotoAsync.");
+                _crittercism.LeaveBreadcrumb(string.Format("[MainViewModel] Choose photo failed: {0}", e.Message));
+                _crittercism.LogHandledException(e);
             }
 
-            // Reached on both the picked and cancelled paths, so the busy flag is always released.
+            // Reached on the picked, cancelled and failed paths, so the busy flag is always released.
             IsLoading = false;
         }
 
@@ -229,8 +238,9 @@ namespace Pellelor.Moments.Clients.ViewModels
                 {
                     byte[] image;
                     using (var memoryStream = new MemoryStream())
+                    using (var stream = mediaFile.GetStream())
                     {
-                        mediaFile.GetStream().CopyTo(memoryStream);
+                        stream.CopyTo(memoryStream);
                         mediaFile.Dispose();
                         image = memoryStream.ToArray();
                     }
@@ -252,6 +262,8 @@ namespace Pellelor.Moments.Clients.ViewModels
             catch (Exception e)
             {
                 var message = e.Message;
+                _crittercism.LeaveBreadcrumb(string.Format("[MainViewModel] Capture photo failed: {0}", message));
+                _crittercism.LogHandledException(e);
                 IsLoading = false;
             }
         }
