@@ -24,8 +24,8 @@ namespace Pellelor.Moments.Clients.ViewModels
         /// Static, so every instance shares the navigator and crash logger last passed to a
         /// constructor.
         /// </summary>
-        private static Pellelor.XamarinTools.Core.Services.INavigator _navigator;
-        private static Pellelor.XamarinTools.Core.Services.ICrittercism _crittercism;
+        private static INavigator _navigator;
+        private static ICrittercism _crittercism;
 
         private string _gallery;
 

@@ -21,10 +21,10 @@ namespace Pellelor.Moments.Clients.ViewModels
         /// <summary>
         /// Static, so all instances share the services from the latest constructor call.
         /// </summary>
-        private static Pellelor.XamarinTools.Core.Services.INavigator _navigator;
-        private static Pellelor.XamarinTools.Core.Services.ICrittercism _crittercism;
-        private static Pellelor.Moments.Clients.Services.IPhotoService _photoService;
-        private static Pellelor.Moments.Clients.Services.IServerProxy _serverProxy;
+        private static INavigator _navigator;
+        private static ICrittercism _crittercism;
+        private static IPhotoService _photoService;
+        private static IServerProxy _serverProxy;
 
         private ImageSource _photo;
         private byte[] _image;

@@ -14,10 +14,10 @@ namespace Pellelor.XamarinTools.Core.Bootstrapping
         protected override void Load(ContainerBuilder builder)
         {
             builder.RegisterType<ViewFactory>().As<IViewFactory>().SingleInstance();
-            builder.RegisterType<XamarinTools.Core.Services.Navigator>().As<XamarinTools.Core.Services.INavigator>().SingleInstance();
+            builder.RegisterType<Navigator>().As<INavigator>().SingleInstance();
             // The lambda runs on first resolve, so Application.Current.MainPage must be set by
             // then. Being a single instance, it keeps that first page's Navigation.
-            builder.Register((context) => { return Xamarin.Forms.Application.Current.MainPage.Navigation; } ).SingleInstance();
+            builder.Register((context) => { return Application.Current.MainPage.Navigation; } ).SingleInstance();
         }
     }
 }

@@ -70,9 +70,9 @@ namespace Pellelor.XamarinTools.Core.Services
                 // For example, "user" and "pw" become "user:pw", which is UTF-8 encoded and Base64
                 // encoded as dXNlcjpwdw==.
                 var credentialString = string.Format ("{0}:{1}", username, password);
-                var credentialbytes = System.Convert.ToBase64String (System.Text.Encoding.UTF8.GetBytes (credentialString));                
+                var encodedCredentials = Convert.ToBase64String (Encoding.UTF8.GetBytes (credentialString));                
                 _client.DefaultRequestHeaders.Authorization =
-                    new AuthenticationHeaderValue("Basic", credentialbytes);
+                    new AuthenticationHeaderValue("Basic", encodedCredentials);
             }
 
         }
