@@ -29,17 +29,16 @@ namespace Pellelor.Moments.Clients.Services
 
 			try
 			{
-				// The trailing "/1" is appended to the gallery path, giving e.g.
-				// /api/Galleries/abc/1.
-				var gp = await _service.GetAsync<GetResponse>(String.Format("{0}{1}", string.Format("/api/Galleries/{0}", UrlEncode(gallery)), "/1"));
+				// The trailing "/1" follows the gallery path, giving e.g. /api/Galleries/abc/1.
+				var response = await _service.GetAsync<GetResponse>(string.Format("/api/Galleries/{0}/1", UrlEncode(gallery)));
 
-				if (gp != null)
+				if (response != null)
 				{
 					_crittercism.LeaveBreadcrumb("[ServiceProxy] VerifyGallery. Response from server is not empty.");
 
 					try
 					{
-						if (!IsValidApiVersion(gp.ApiVersion))
+						if (!IsValidApiVersion(response.ApiVersion))
 						{
 							return Status.VersionError;
 						}
@@ -72,16 +71,16 @@ namespace Pellelor.Moments.Clients.Services
 
 			try
 			{
-				var gs =
+				var response =
 					await _service.PostAsync<PostResponse>(string.Format("/api/Galleries/{0}", UrlEncode(gallery)),
 						new PostRequest {Photo = photo, Description = description});
-				if (gs != null)
+				if (response != null)
 				{
 					_crittercism.LeaveBreadcrumb("[ServiceProxy] UploadPhoto. Response from server is not empty.");
 
 					try
 					{
-						if (!IsValidApiVersion(gs.ApiVersion))
+						if (!IsValidApiVersion(response.ApiVersion))
 						{
 							return Status.VersionError;
 						}
@@ -146,7 +145,6 @@ namespace Pellelor.Moments.Clients.Services
 
 		private string UrlEncode(string value)
 		{
-			WebUtility.UrlEncode(value);
 			// Dots are escaped too, so the code stays one path segment.
 			return WebUtility.UrlEncode(value).Replace(".", "%2E");
 		}
