@@ -261,8 +261,7 @@ namespace Pellelor.Moments.Clients.ViewModels
             }
             catch (Exception e)
             {
-                var message = e.Message;
-                _crittercism.LeaveBreadcrumb(string.Format("[MainViewModel] Capture photo failed: {0}", message));
+                _crittercism.LeaveBreadcrumb(string.Format("[MainViewModel] Capture photo failed: {0}", e.Message));
                 _crittercism.LogHandledException(e);
                 IsLoading = false;
             }

@@ -38,8 +38,8 @@ namespace Pellelor.XamarinTools.Core.Bootstrapping
             var container = builder.Build();
             // ConfigureContainer must register AutofacModule or another IViewFactory registration,
             // or this call fails.
-            var viewfactory = container.Resolve<IViewFactory>();
-            RegisterViews( viewfactory );
+            var viewFactory = container.Resolve<IViewFactory>();
+            RegisterViews( viewFactory );
             ConfigureApplication( container );
         }
 
