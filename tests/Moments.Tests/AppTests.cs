@@ -9,7 +9,7 @@ using static Moments.Tests.Helpers;
 namespace Moments.Tests
 {
     /// <summary>
-    /// The app's jobs as a user does them, through App, the Bootstrapper, the server proxy and Rest
+    /// The app's tasks as a user does them, through App, the Bootstrapper, the server proxy and Rest
     /// to the gallery server stand-in.
     /// </summary>
     public class AppTests

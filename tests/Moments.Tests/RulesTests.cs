@@ -16,7 +16,7 @@ using Xunit;
 namespace Moments.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on: texts, the validator, the server proxy, the contracts and the
+    /// The rules the app's tasks rest on: texts, the validator, the server proxy, the contracts and the
     /// photo service.
     /// </summary>
     public class RulesTests
